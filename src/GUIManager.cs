@@ -74,7 +74,7 @@ public class GUIManager : MonoBehaviour
 	// Update is called once per frame
 	void Update () {
 		htpTimer += Time.deltaTime;
-		// The how-to-play hint hides after 3 seconds, counted from scene load, not from playGame.
+		// The how-to-play hint hides 3 seconds after playGame shows it.
 		if(htpTimer > 3){
 			howtoPlay.SetActive (false);
 		}
@@ -249,6 +249,7 @@ public class GUIManager : MonoBehaviour
 			}
 		}
 		howtoPlay.SetActive (true);
+		htpTimer = 0;
 		ChangeRandomCam(0);
 		AudioManagerScript.AudioInstence.RunSound (0);
 		mainMenu1 = false;

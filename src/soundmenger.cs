@@ -22,14 +22,13 @@ public class soundmenger : MonoBehaviour
 
 	public void pauseSounds()
 	{
-		// Pause and resume start at index 1, so source 0 keeps playing.
-		for (int i = 1; i < player.Length; i++) {
+		for (int i = 0; i < player.Length; i++) {
 			player [i].Pause ();
 		}
 	}
 	public void ResumeSounds()
 	{
-		for (int i = 1; i < player.Length; i++) {
+		for (int i = 0; i < player.Length; i++) {
 			player [i].UnPause ();
 		}
 	}
