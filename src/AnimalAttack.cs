@@ -17,8 +17,11 @@ public class AnimalAttack : MonoBehaviour
 
 	void Update () {
 		if (Vector3.Distance (transform.position, Player.PlayerInstance.transform.position) <= attackDistance) {
-			anim.SetInteger ("InFrontAnimal", 1);
-			soundmenger.instance.gameObject.SendMessage (attackSound);
+			// The call is made once, as the attack starts, so a paused call stays paused.
+			if (anim.GetInteger ("InFrontAnimal") != 1) {
+				anim.SetInteger ("InFrontAnimal", 1);
+				soundmenger.instance.gameObject.SendMessage (attackSound);
+			}
 		} else {
 			anim.SetInteger ("InFrontAnimal", 0);
 		}
