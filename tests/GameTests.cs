@@ -162,10 +162,10 @@ public class GameTests
 		Load ();
 		Play ();
 		int Segments() => GameObject.scene.Count (g => g.GetComponent<Segment> () != null && g.activeInHierarchy);
-		Run ("run 1");
+		Run ("run 1.3", "swipe 0 50", "run 2");
 		Assert.Equal (2, Segments ());
 		Assert.Equal (600, SegmentGeneratorScript.Instance.leafGameObject.transform.position.z);
-		Run ("run 4.1");
+		Run ("run 2");
 		Assert.Equal (3, Segments ());
 		Assert.Equal (900, SegmentGeneratorScript.Instance.leafGameObject.transform.position.z);
 	}

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine, which is absent here: objects, components and transforms, written from
 // what src/, stubs/ and example/ call, not from Unity's code. Host-side members, for example/ and
-// tests/ only: GameObject.scene (every object of the loaded level) and Animator.values.
+// tests/ only: GameObject.scene (every object of the loaded level), GameObject.components,
+// Transform.children and Animator.values.
 using System;
 using System.Collections.Generic;
 using System.Linq;
