@@ -36,33 +36,26 @@ public static class Program
 				break;
 			case "key":
 				var key = Enum.Parse<KeyCode> (w [1]);
-				Input.keysDown.Add (key);
-				Application.Frame ();
-				Input.keysUp.Add (key);
-				Application.Frame ();
+				Press (() => Input.keysDown.Add (key), () => Input.keysUp.Add (key));
 				break;
 			case "swipe":
 			case "touch":
 				var start = new Vector2 (200, 200);
 				var end = new Vector2 (start.x + float.Parse (w [1]), start.y + float.Parse (w [2]));
-				if (w [0] == "swipe") {
-					Input.mousePosition = new Vector3 (start.x, start.y, 0);
-					Input.buttonsDown.Add ("Fire1");
-				} else
-					Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = start } };
-				Application.Frame ();
-				if (w [0] == "swipe") {
-					Input.mousePosition = new Vector3 (end.x, end.y, 0);
-					Input.buttonsUp.Add ("Fire1");
-				} else
-					Input.touches = new[] { new Touch { phase = TouchPhase.Ended, position = end } };
-				Application.Frame ();
+				if (w [0] == "swipe")
+					Press (() => {
+						Input.mousePosition = new Vector3 (start.x, start.y, 0);
+						Input.buttonsDown.Add ("Fire1");
+					}, () => {
+						Input.mousePosition = new Vector3 (end.x, end.y, 0);
+						Input.buttonsUp.Add ("Fire1");
+					});
+				else
+					Press (() => Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = start } },
+						() => Input.touches = new[] { new Touch { phase = TouchPhase.Ended, position = end } });
 				break;
 			case "button":
-				Input.buttonsDown.Add (w [1]);
-				Application.Frame ();
-				Input.buttonsUp.Add (w [1]);
-				Application.Frame ();
+				Press (() => Input.buttonsDown.Add (w [1]), () => Input.buttonsUp.Add (w [1]));
 				break;
 			case "axis":
 				Input.axes [w [1]] = float.Parse (w [2]);
@@ -91,6 +84,15 @@ public static class Program
 		} catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is NullReferenceException) {
 			Console.WriteLine (Usage);
 		}
+	}
+
+	// The input of a press for one frame, then that of its release for the next.
+	static void Press(Action down, Action up)
+	{
+		down ();
+		Application.Frame ();
+		up ();
+		Application.Frame ();
 	}
 
 	static void Show()
