@@ -163,8 +163,8 @@ public class GUIManager : MonoBehaviour
 		Debug.Log("Follow Camera");
 		// Cycles through the three angles: 0, 1, 2, then back to 0.
 		camIndex = camIndex % 3;
-		ChangeRandomCam(camIndex);
 		moveCam = true;
+		ChangeRandomCam(camIndex);
 	}
 
 	public void ChangeRandomCam(int num){

@@ -84,7 +84,7 @@ public class ObstaclesGenerator : MonoBehaviour
 					} while (posIndex1 == posIndex2);
 
 					Instantiate (newObstacle1, new Vector3 (singleLaneObstaclePos [posIndex1].position.x, 0, singleLaneObstaclePos [posIndex1].position.z + 500), newObstacle1.transform.rotation);
-					Instantiate (newObstacle2, new Vector3 (singleLaneObstaclePos [posIndex2].position.x, 0, singleLaneObstaclePos [posIndex2].position.z + 500), newObstacle1.transform.rotation);
+					Instantiate (newObstacle2, new Vector3 (singleLaneObstaclePos [posIndex2].position.x, 0, singleLaneObstaclePos [posIndex2].position.z + 500), newObstacle2.transform.rotation);
 				}
 			} else if(highrandomObstacle <= 3){
 				// Int ranges exclude the max, so this picks index 11 or 12.

@@ -285,7 +285,7 @@ public class Player : MonoBehaviour
 
 	void JumpTime1()
 	{
-		controller.radius *= 1.0f;
+		controller.radius *= 2.0f;
 	}
 
 	public void JumpButton()

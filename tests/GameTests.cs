@@ -244,6 +244,7 @@ public class GameTests
 		Assert.True (rider.y > 3);
 		Run ("run 2");
 		Assert.True (player.horseRun.activeSelf);
+		Assert.Equal (3, player.GetComponent<CharacterController> ().radius);
 	}
 
 	[Fact]
