@@ -35,7 +35,7 @@ public class GUIManager : MonoBehaviour
 	public Text scoreText;
 	public Text BestScoreText;
 	float timeCount = 0.0f;
-	float timer1 = 0;
+	float audioTimer = 0;
 	public int coin = 1;
 	public Text coinText;
 	float htpTimer;
@@ -63,7 +63,7 @@ public class GUIManager : MonoBehaviour
 			PlayerPrefs.SetInt ("restart",0);
 			// Starting at 2 makes the timer already past 1, so audio is switched on in the first
 			// frame.
-			timer1 = 2;
+			audioTimer = 2;
 			audioManager.SetActive (true);
 			playGame();
 		}
@@ -78,8 +78,8 @@ public class GUIManager : MonoBehaviour
 		if(htpTimer > 3){
 			howtoPlay.SetActive (false);
 		}
-		timer1 +=Time.deltaTime;
-		if(timer1>1){
+		audioTimer +=Time.deltaTime;
+		if(audioTimer>1){
 			audioManager.SetActive (true);
 		}
 		if(moveCam){
@@ -102,7 +102,6 @@ public class GUIManager : MonoBehaviour
 			Time.timeScale = 1;
 		}
 		coinText.text = coin.ToString() + " x";
-		score = score;
 		scoreText.text = score.ToString ("F0");
 		// Every branch takes the whole formatted number, so the digit count grows with the score:
 		// 0 to 9 takes 1 character, 1234 takes 4.
@@ -237,8 +236,7 @@ public class GUIManager : MonoBehaviour
 		// Soundstate 0 means unmuted and 1 means muted; with no saved key the sources keep their
 		// current state.
 		if (PlayerPrefs.HasKey ("soundstate")) {
-			int temp = PlayerPrefs.GetInt ("soundstate");
-			if (temp == 0) {
+			if (PlayerPrefs.GetInt ("soundstate") == 0) {
 				for (int i = 0; i < AudioManagerScript.AudioInstence.audioSources.Length; i++) {
 					AudioManagerScript.AudioInstence.audioSources [i].mute = false;
 				}

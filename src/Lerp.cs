@@ -25,17 +25,14 @@ public class Lerp : MonoBehaviour {
 	    
 		// Not used below; moves happen only on arrow key presses.
 		float fracJourney  = distCovered / journeyLength;
-	    // Reset every frame, so timer equals one frame's deltaTime.
-	    float timer = 0.0f;
-		timer += Time.deltaTime;
 
 		if(Input.GetKeyDown(KeyCode.LeftArrow)){
 			
 		// Each key press moves only a fraction of the way, for example 0.016/0.002*0.0005 = 0.004.
-		transform.position = Vector3.Lerp(transform.position, startMarker.position, (timer/0.002f) * speed);
+		transform.position = Vector3.Lerp(transform.position, startMarker.position, (Time.deltaTime/0.002f) * speed);
 		}
 		if(Input.GetKeyDown(KeyCode.RightArrow)){
-		transform.position = Vector3.Lerp(transform.position, endMarker.position, (timer/0.002f) * speed);
+		transform.position = Vector3.Lerp(transform.position, endMarker.position, (Time.deltaTime/0.002f) * speed);
 		}
 
 

@@ -89,26 +89,26 @@ public class ObstaclesGenerator : MonoBehaviour
 			} else if(highrandomObstacle <= 3){
 				// Int ranges exclude the max, so this picks index 11 or 12.
 				GameObject newObstacle1 = randomallobstacles [Random.Range (11, 13)];
-				int posIndex2;
-				posIndex2 = Random.Range (0, doubleLaneObstaclePos.Length);
-				Instantiate (newObstacle1, new Vector3 (doubleLaneObstaclePos [posIndex2].position.x, 0, doubleLaneObstaclePos [posIndex2].position.z + 500), newObstacle1.transform.rotation);
+				int posIndex;
+				posIndex = Random.Range (0, doubleLaneObstaclePos.Length);
+				Instantiate (newObstacle1, new Vector3 (doubleLaneObstaclePos [posIndex].position.x, 0, doubleLaneObstaclePos [posIndex].position.z + 500), newObstacle1.transform.rotation);
 			}else if(highrandomObstacle <= 4){
 				// Always picks index 14, since the max of 15 is excluded.
 				GameObject newObstacle1 = randomallobstacles [Random.Range (14, 15)];
-				int postIndex3;
-				postIndex3 = Random.Range (0, triLaneObstaclePos.Length);
-				Instantiate (newObstacle1, new Vector3 (triLaneObstaclePos [postIndex3].position.x, 0, triLaneObstaclePos [postIndex3].position.z + 500), newObstacle1.transform.rotation);
+				int posIndex;
+				posIndex = Random.Range (0, triLaneObstaclePos.Length);
+				Instantiate (newObstacle1, new Vector3 (triLaneObstaclePos [posIndex].position.x, 0, triLaneObstaclePos [posIndex].position.z + 500), newObstacle1.transform.rotation);
 			}else if(highrandomObstacle <= 5){
 				GameObject newObstacle1 = randomallobstacles [Random.Range (16, 18)];
-				int postIndex4;
-				postIndex4 = Random.Range (0, fullPathObstaclePos.Length);
-				Instantiate (newObstacle1, new Vector3 (fullPathObstaclePos [postIndex4].position.x, 0, fullPathObstaclePos [postIndex4].position.z + 500), newObstacle1.transform.rotation);
+				int posIndex;
+				posIndex = Random.Range (0, fullPathObstaclePos.Length);
+				Instantiate (newObstacle1, new Vector3 (fullPathObstaclePos [posIndex].position.x, 0, fullPathObstaclePos [posIndex].position.z + 500), newObstacle1.transform.rotation);
 			}else if(highrandomObstacle <= 9){
 				// Rolls 6 to 9 exist only after 20 spawns, and pick indices 19 to 21.
 				GameObject newObstacle1 = randomallobstacles [Random.Range (19, 22)];
-				int postIndex3;
-				postIndex3 = Random.Range (0, doubleLaneObstaclePos.Length);
-				Instantiate (newObstacle1, new Vector3 (doubleLaneObstaclePos [postIndex3].position.x, 0, doubleLaneObstaclePos [postIndex3].position.z + 500), newObstacle1.transform.rotation);
+				int posIndex;
+				posIndex = Random.Range (0, doubleLaneObstaclePos.Length);
+				Instantiate (newObstacle1, new Vector3 (doubleLaneObstaclePos [posIndex].position.x, 0, doubleLaneObstaclePos [posIndex].position.z + 500), newObstacle1.transform.rotation);
 			}
 
 		} else {

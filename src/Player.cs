@@ -313,7 +313,7 @@ public class Player : MonoBehaviour
 	}
 
 	bool gameOver;
-	bool gameOverfalse;
+	bool crashed;
 	/// <summary>
 	/// The gameOver flag makes the ad, the panels and the score check run only once.
 	/// </summary>
@@ -353,19 +353,17 @@ public class Player : MonoBehaviour
 	}
 	void OnTriggerEnter(Collider coll)
 	{
-		// && binds tighter than ||, so the gameOverfalse check applies only to the bridgehurdles
+		// && binds tighter than ||, so the crashed check applies only to the bridgehurdles
 		// tag.
 		if (coll.gameObject.tag =="Animals" || coll.gameObject.tag == "hurdle" ||
-			coll.gameObject.tag == "terrainCollider" ||coll.gameObject.tag == "bridgehurdles" && !gameOverfalse)
+			coll.gameObject.tag == "terrainCollider" ||coll.gameObject.tag == "bridgehurdles" && !crashed)
 		{
 		Debug.Log ("death"+ coll.gameObject.tag);
 			Time.timeScale = 0;
-			gameOverfalse  = true;
+			crashed  = true;
 			horseRun.SetActive (false);
 		horsesaddleregdoll.SetActive (true);
 			AudioManagerScript.AudioInstence.horseDie (horseNum);
-			GameObject[] animalkeepers = GameObject.FindGameObjectsWithTag("Player");
-
 			if (coll.gameObject.tag =="Animals") 
 			{
 				coll.gameObject.transform.parent.GetComponent<AnimalAttack> ().enabled = false;

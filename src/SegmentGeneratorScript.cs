@@ -34,7 +34,7 @@ public class SegmentGeneratorScript : MonoBehaviour
 	{
 		// The new piece starts at the current leaf's end marker and becomes the next leaf, so the
 		// track grows forward. The leaf must have a Segment component with end set.
-		leafGameObject =  Instantiate (segmentArray [Random.Range (0, segmentArray.Length)], leafGameObject.gameObject.GetComponent<Segment> ().end.transform.position, Quaternion.identity) as GameObject;
+		leafGameObject =  Instantiate (segmentArray [Random.Range (0, segmentArray.Length)], leafGameObject.GetComponent<Segment> ().end.transform.position, Quaternion.identity);
 	}
 
 	// Update is called once per frame
